@@ -44,7 +44,8 @@ namespace SqlAudit
             this.columnName = columnName;
             // A size is kept only for character and binary types. Other types store -1, meaning no
             // size.
-            if (dataType == CustomColumnDataType.Char ||
+            if (dataType == CustomColumnDataType.Binary ||
+                dataType == CustomColumnDataType.Char ||
                 dataType == CustomColumnDataType.NChar ||
                 dataType == CustomColumnDataType.NVarChar ||
                 dataType == CustomColumnDataType.VarBinary ||
@@ -92,7 +93,8 @@ namespace SqlAudit
                 // Signals before the value changes, so listeners still see the old type.
                 SqlAuditENS.Signal(this, "DataType");
                 dataType = value;
-                if (dataType == CustomColumnDataType.Char ||
+                if (dataType == CustomColumnDataType.Binary ||
+                    dataType == CustomColumnDataType.Char ||
                     dataType == CustomColumnDataType.NChar ||
                     dataType == CustomColumnDataType.NVarChar ||
                     dataType == CustomColumnDataType.VarBinary ||
@@ -188,7 +190,7 @@ namespace SqlAudit
             }
         }
 
-        [DefaultValue("N'My Value'")]
+        [DefaultValue("'My Value'")]
         public string DefaultExpression
         {
             get { return defaultExpression; }

@@ -106,15 +106,12 @@ namespace SqlAudit
             }
             set
             {
-                // The change is signalled before the value is parsed, so a listener is told of a
-                // change even when an invalid string then throws and the field keeps its old
-                // value.
-                SqlAuditENS.Signal(this, "ConnectionString");
                 // Validate the Connection String
                 SqlConnectionStringBuilder connebuilder = new SqlConnectionStringBuilder(value);
 
                 // Reached only when SqlConnectionStringBuilder accepted the string, so a malformed
-                // connection string throws ArgumentException and is never stored.
+                // connection string throws ArgumentException, is never stored and is not signalled.
+                SqlAuditENS.Signal(this, "ConnectionString");
                 this._connectionString = value;
             }
         }

@@ -33,6 +33,7 @@ namespace SqlAudit.Design
 			foreach(string line in txtColumns.Lines)
 				if( line.Trim().Length > 0 )
 					columns.Add(line.Trim());
+			txtColumns.Dispose();
 			return columns;
 		}
 	}

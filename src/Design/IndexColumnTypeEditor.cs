@@ -31,6 +31,7 @@ namespace SqlAudit.Design
 			// Blocks until the drop-down closes. The same column list is returned whatever is
 			// picked, so the property value does not change.
 			edSvc.DropDownControl(lstColumns);
+			lstColumns.Dispose();
 			return ai.Columns;
 		}
 	}
