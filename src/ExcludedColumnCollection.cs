@@ -46,7 +46,7 @@ namespace SqlAudit
         {
             get
             {
-                return ((string)base[index]);
+                return base[index];
             }
             set
             {

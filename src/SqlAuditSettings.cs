@@ -107,7 +107,7 @@ namespace SqlAudit
             set
             {
                 // Validate the Connection String
-                SqlConnectionStringBuilder connebuilder = new SqlConnectionStringBuilder(value);
+                new SqlConnectionStringBuilder(value);
 
                 // Reached only when SqlConnectionStringBuilder accepted the string, so a malformed
                 // connection string throws ArgumentException, is never stored and is not signalled.

@@ -107,8 +107,7 @@ namespace SqlAudit
                 writer.WriteEndElement();
 
                 writer.WriteStartElement("value");
-                TValue value = this[key];
-                valueSerializer.Serialize(writer, value);
+                valueSerializer.Serialize(writer, this[key]);
                 writer.WriteEndElement();
 
                 writer.WriteEndElement();
