@@ -38,8 +38,7 @@ namespace SqlAudit
         {
             this.indexName = indexName;
             this.isPrimaryKey = isPrimaryKey;
-            // indexGeneration is not set here, so it holds the enum's zero value instead of
-            // Inherited.
+            // indexGeneration is not set here, so it holds the enum's zero value, Inherited.
             this.columns = new List<string>(columns);
         }
 
